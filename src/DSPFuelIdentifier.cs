@@ -35,7 +35,7 @@ namespace DSPFuelIdentifier
         {
             LogManager.Logger = Logger;
             // Harmonyの初期化
-            Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly());
+            new Harmony(Utils.PluginName).PatchAll(Assembly.GetExecutingAssembly());
 
             // Bound after patching, so Update reads KeyConfig.Value only once Awake has finished.
             KeyConfig = Config.Bind("key", "key", KeyCode.F4, "key to change identify mode.");
