@@ -47,14 +47,9 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.EventSystems
-{
-    public class UIBehaviour : MonoBehaviour { }
-}
-
 namespace UnityEngine.UI
 {
-    public class Text : EventSystems.UIBehaviour { public Color color; }
+    public class Text : MonoBehaviour { public Color color; }
 }
 
 public class ManualBehaviour : UnityEngine.MonoBehaviour
