@@ -39,21 +39,20 @@ namespace DSPFuelIdentifier
             KeyConfig = Config.Bind("key", "key", KeyCode.F4, "key to change identify mode.");
             NormalColor.r = 0.3820755f;
             NormalColor.g = 0.8455189f;
-            NormalColor.b = (float)1/1;
+            NormalColor.b = 1f;
             // Alpha 200/255 is about 0.784, a little more transparent than the fuel colour's 0.9.
-            NormalColor.a = (float)200/255;
+            NormalColor.a = 200f / 255;
 
             // Orange: 255/255 = 1, 153/255 = 0.6, 0/255 = 0.
-            FuelColor.r = (float)255/255;
-            FuelColor.g = (float)153/255;
-            FuelColor.b = (float)0/255;
+            FuelColor.r = 1f;
+            FuelColor.g = 153f / 255;
+            FuelColor.b = 0f;
             FuelColor.a = 0.9f;
         }
 
         private void Update()
         {
-            bool keydown = Input.GetKeyDown(KeyConfig.Value);
-            if (!keydown)
+            if (!Input.GetKeyDown(KeyConfig.Value))
                 return;
 
             // Cycles 1 -> 2 -> 3 -> 0 -> 1, wrapping to 0 after IdentifyModeMax.
