@@ -115,9 +115,9 @@ namespace DSPFuelIdentifier
             // The assembler window's player inventory grid is reached through a field also named
             // "playerInventory".
             if(UIRoot.instance.uiGame.assemblerWindow.active) {
-                UIStorageGrid uiu = AccessTools.FieldRefAccess<UIAssemblerWindow, UIStorageGrid>(UIRoot.instance.uiGame.assemblerWindow, "playerInventory");
-                if(uiu.active) {
-                    SetColorNumTexts(uiu);
+                UIStorageGrid playerInventory = AccessTools.FieldRefAccess<UIAssemblerWindow, UIStorageGrid>(UIRoot.instance.uiGame.assemblerWindow, "playerInventory");
+                if(playerInventory.active) {
+                    SetColorNumTexts(playerInventory);
                 }
             }
         }
